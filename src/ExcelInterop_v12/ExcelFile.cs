@@ -122,6 +122,7 @@ namespace NorroRio.ExcelInterop.v12
             try
             {
                 var newSheet = xlSheets.Add(System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing);
+                newSheet.Name = name;
                 return new ExcelWorksheet(this, newSheet);
             }
             finally
