@@ -14,7 +14,7 @@ namespace NorroRio.ExcelInterop.v12
                 var xlInterior = _xlPlotArea.Interior;
                 try
                 {
-                    return ColorTranslator.FromOle(xlInterior.Color);
+                    return ColorTranslator.FromOle((int) xlInterior.Color);
                 }
                 finally
                 {

@@ -22,7 +22,7 @@ namespace NorroRio.ExcelInterop.v12
 
         public Color Color
         {
-            get { return ColorTranslator.FromOle(_xlFont.Color); }
+            get { return ColorTranslator.FromOle((int) _xlFont.Color); }
             set { _xlFont.Color = ColorTranslator.ToOle(value); }
         }
 

@@ -15,7 +15,7 @@ namespace NorroRio.ExcelInterop.v12
                 var xlInterior = _xlChartArea.Interior;
                 try
                 {
-                    var olePrColor = xlInterior.Color;
+                    var olePrColor = (int) xlInterior.Color;
                     return ColorTranslator.FromOle(olePrColor);
                 }
                 finally
