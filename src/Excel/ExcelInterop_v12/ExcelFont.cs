@@ -10,8 +10,8 @@ namespace NorroRio.ExcelInterop.v12
 
         public XlBackgroundWrap? Background
 		{
-			get { return _xlFont.Background != DBNull.Value ? (XlBackgroundWrap?) _xlFont.Background : null; }
-			set { _xlFont.Background = value; }
+			get { return (object) _xlFont.Background != DBNull.Value ? (XlBackgroundWrap?) (Microsoft.Office.Interop.Excel.XlBackground) _xlFont.Background : null; }
+			set { _xlFont.Background = (Microsoft.Office.Interop.Excel.XlBackground?) value; }
 		}
 
 		public bool Bold
@@ -28,8 +28,8 @@ namespace NorroRio.ExcelInterop.v12
 
         public XlColorIndexWrap ColorIndex
 		{
-			get { return _xlFont.ColorIndex; }
-			set { _xlFont.ColorIndex = value; }
+			get { return (Microsoft.Office.Interop.Excel.XlColorIndex) _xlFont.ColorIndex; }
+			set { _xlFont.ColorIndex = (Microsoft.Office.Interop.Excel.XlColorIndex) value; }
 		}
 
         public string Style 
@@ -75,8 +75,8 @@ namespace NorroRio.ExcelInterop.v12
 
         public XlUnderlineStyleWrap Underline
         {
-            get { return _xlFont.Underline; }
-            set { _xlFont.Underline = value; }
+            get { return (Microsoft.Office.Interop.Excel.XlUnderlineStyle) _xlFont.Underline; }
+            set { _xlFont.Underline = (Microsoft.Office.Interop.Excel.XlUnderlineStyle) value; }
         }
 
 		public ExcelFont(Microsoft.Office.Interop.Excel.Font xlFont)
