@@ -1,13 +1,12 @@
 using System;
 using System.Reflection;
 using System.Runtime.InteropServices;
-using chiwa = NorroRio.ExcelInterop;
 using Excel = Microsoft.Office.Interop.Excel;
 
 namespace NorroRio.ExcelInterop.v12
 {
-    [chiwa.ExcelVersion("12.0")]
-    public sealed class ExcelFile : chiwa.IExcelFile
+    [ExcelVersion("12.0")]
+    public sealed class ExcelFile : IExcelFile
     {
         private Excel.Application _xlApplication;
         private Excel.Workbook _xlWorkbook;
@@ -131,7 +130,7 @@ namespace NorroRio.ExcelInterop.v12
             }
         }
 
-        chiwa.IExcelWorksheet chiwa.IExcelFile.AddWorksheet(string name)
+        IExcelWorksheet IExcelFile.AddWorksheet(string name)
         {
             return AddWorksheet(name);
         }
@@ -157,7 +156,7 @@ namespace NorroRio.ExcelInterop.v12
             }
         }
 
-        chiwa.IExcelWorksheet chiwa.IExcelFile.GetWorkSheet(int sheetIndex)
+        IExcelWorksheet IExcelFile.GetWorkSheet(int sheetIndex)
         {
             return GetWorkSheet(sheetIndex);
         }
@@ -175,7 +174,7 @@ namespace NorroRio.ExcelInterop.v12
             }
         }
 
-        chiwa.IExcelWorksheet chiwa.IExcelFile.GetWorkSheet(string sheetName)
+        IExcelWorksheet IExcelFile.GetWorkSheet(string sheetName)
         {
             return GetWorkSheet(sheetName);
         }
@@ -220,7 +219,7 @@ namespace NorroRio.ExcelInterop.v12
             _xlWorkbook.SaveAs(fileName, xlFileFormat, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Excel.XlSaveAsAccessMode.xlNoChange, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value);
         }
 
-        public void Save(string fileName, chiwa.XlFileFormatWrapper format)
+        public void Save(string fileName, XlFileFormatWrapper format)
         {
             object xlFileFormat = format;
             _xlWorkbook.SaveAs(fileName, xlFileFormat, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Excel.XlSaveAsAccessMode.xlNoChange, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value);

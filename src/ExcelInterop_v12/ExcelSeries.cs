@@ -1,12 +1,11 @@
 using System;
 using System.Drawing;
-using chiwa = NorroRio.ExcelInterop;
 using Core = Microsoft.Office.Core;
 using Excel = Microsoft.Office.Interop.Excel;
 
 namespace NorroRio.ExcelInterop.v12
 {
-    public class ExcelSeries : chiwa.IExcelSeries
+    public class ExcelSeries : IExcelSeries
     {
         private Excel.Series _xlSeries;
         private Excel.LineFormat _xlLineFormat;
@@ -23,11 +22,11 @@ namespace NorroRio.ExcelInterop.v12
             }
         }
 
-        public chiwa.XlAxisGroupWrap AxisGroup
+        public XlAxisGroupWrap AxisGroup
         {
             get
             {
-                return (chiwa.XlAxisGroupWrap)_xlSeries.AxisGroup;
+                return (XlAxisGroupWrap)_xlSeries.AxisGroup;
             }
             set
             {
@@ -35,11 +34,11 @@ namespace NorroRio.ExcelInterop.v12
             }
         }
 
-        public chiwa.MsoLineStyleWrap LineStyle
+        public MsoLineStyleWrap LineStyle
         {
             get
             {
-                return (chiwa.MsoLineStyleWrap)_xlLineFormat.Style;
+                return (MsoLineStyleWrap)_xlLineFormat.Style;
             }
             set
             {
@@ -47,11 +46,11 @@ namespace NorroRio.ExcelInterop.v12
             }
         }
 
-        public chiwa.MsoLineDashStyleWrap LineDashStyle
+        public MsoLineDashStyleWrap LineDashStyle
         {
             get
             {
-                return (chiwa.MsoLineDashStyleWrap)_xlLineFormat.DashStyle;
+                return (MsoLineDashStyleWrap)_xlLineFormat.DashStyle;
             }
             set
             {
@@ -155,11 +154,11 @@ namespace NorroRio.ExcelInterop.v12
             }
         }
 
-        public chiwa.XlMarkerStyleWrap MarkerStyle
+        public XlMarkerStyleWrap MarkerStyle
         {
             get
             {
-                return (chiwa.XlMarkerStyleWrap)_xlSeries.MarkerStyle;
+                return (XlMarkerStyleWrap)_xlSeries.MarkerStyle;
             }
             set
             {
@@ -179,11 +178,11 @@ namespace NorroRio.ExcelInterop.v12
             }
         }
 
-        public chiwa.XlColorIndexWrap MarkerBackColorIndex
+        public XlColorIndexWrap MarkerBackColorIndex
         {
             get
             {
-                return (chiwa.XlColorIndexWrap)_xlSeries.MarkerBackgroundColorIndex;
+                return (XlColorIndexWrap)_xlSeries.MarkerBackgroundColorIndex;
             }
             set
             {
@@ -203,11 +202,11 @@ namespace NorroRio.ExcelInterop.v12
             }
         }
 
-        public chiwa.XlColorIndexWrap MarkerForeColorIndex
+        public XlColorIndexWrap MarkerForeColorIndex
         {
             get
             {
-                return (chiwa.XlColorIndexWrap)_xlSeries.MarkerForegroundColorIndex;
+                return (XlColorIndexWrap)_xlSeries.MarkerForegroundColorIndex;
             }
             set
             {
@@ -270,7 +269,7 @@ namespace NorroRio.ExcelInterop.v12
             }
         }
 
-        public void SetXValues(ExcelWorksheet sheet, chiwa.CellRange xValues)
+        public void SetXValues(ExcelWorksheet sheet, CellRange xValues)
         {
             var xlRange = sheet.GetCell(xValues.Top, xValues.Left, xValues.Rows, xValues.Columns);
             try
@@ -283,12 +282,12 @@ namespace NorroRio.ExcelInterop.v12
             }
         }
 
-        void chiwa.IExcelSeries.SetXValues(chiwa.IExcelWorksheet sheet, chiwa.CellRange xValues)
+        void IExcelSeries.SetXValues(IExcelWorksheet sheet, CellRange xValues)
         {
             SetXValues((ExcelWorksheet)sheet, xValues);
         }
 
-        public void SetValues(ExcelWorksheet sheet, chiwa.CellRange values)
+        public void SetValues(ExcelWorksheet sheet, CellRange values)
         {
             var xlRange = sheet.GetCell(values.Top, values.Left, values.Rows, values.Columns);
             try
@@ -301,7 +300,7 @@ namespace NorroRio.ExcelInterop.v12
             }
         }
 
-        void chiwa.IExcelSeries.SetValues(chiwa.IExcelWorksheet sheet, chiwa.CellRange xValues)
+        void IExcelSeries.SetValues(IExcelWorksheet sheet, CellRange xValues)
         {
             SetValues((ExcelWorksheet)sheet, xValues);
         }

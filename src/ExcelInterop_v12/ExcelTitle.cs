@@ -1,10 +1,9 @@
 using System.Drawing;
-using chiwa = NorroRio.ExcelInterop;
 using Excel = Microsoft.Office.Interop.Excel;
 
 namespace NorroRio.ExcelInterop.v12
 {
-    public class ExcelTitle : chiwa.IExcelTitle
+    public class ExcelTitle : IExcelTitle
     {
         private Excel.ChartTitle _xlChartTitle;
         private ExcelFont _font;
@@ -29,7 +28,7 @@ namespace NorroRio.ExcelInterop.v12
             }
         }
 
-        chiwa.IExcelFont chiwa.IExcelTitle.Font
+        IExcelFont IExcelTitle.Font
         {
             get
             {
