@@ -22,8 +22,8 @@ namespace NorroRio.ExcelInterop
 
         Color LineColor { get; set; }
 
-        Color MajorRuluColor { get; set; }
+        Color MajorGridlinesColor { get; set; }
 
-        Color MinorRuluColor { get; set; }
+        Color MinorGridlinesColor { get; set; }
     }
 }

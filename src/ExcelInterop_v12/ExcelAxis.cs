@@ -197,7 +197,7 @@ namespace NorroRio.ExcelInterop.v12
             }
         }
 
-        public Color MajorRuluColor
+        public Color MajorGridlinesColor
         {
             get
             {
@@ -273,7 +273,7 @@ namespace NorroRio.ExcelInterop.v12
             }
         }
 
-        public Color MinorRuluColor
+        public Color MinorGridlinesColor
         {
             get
             {
