@@ -120,7 +120,7 @@ namespace NorroRio.ExcelInterop.v12
             return GetSeries(index);
         }
 
-        private void set_SourceData(Excel.Range xlRange)
+        private void SetSourceData(Excel.Range xlRange)
         {
             _xlChart.SetSourceData(xlRange);
         }
@@ -130,7 +130,7 @@ namespace NorroRio.ExcelInterop.v12
             var xlRange = sheet.GetCell(row, column, rowCount, columnCount);
             try
             {
-                set_SourceData(xlRange);
+                SetSourceData(xlRange);
             }
             finally
             {
@@ -150,7 +150,7 @@ namespace NorroRio.ExcelInterop.v12
             var xlRange = sheet.GetCell(row, columnName, rowCount, columnCount);
             try
             {
-                set_SourceData(xlRange);
+                SetSourceData(xlRange);
             }
             finally
             {

@@ -246,7 +246,7 @@ namespace NorroRio.ExcelInterop.v12
 			return new CellRange(startColIndex, endColIndex, startRowIndex, endRowIndex);
 		}
 
-		void set_Value(int rowIndex, int columnIndex, int rowCount, int columnCount, object value)
+		void SetRangeValue(int rowIndex, int columnIndex, int rowCount, int columnCount, object value)
 		{
 			var xlRange = GetCell(rowIndex, columnIndex, rowCount, columnCount);
 			try
@@ -267,7 +267,7 @@ namespace NorroRio.ExcelInterop.v12
 		/// <param name="value">Value to be set.</param>
 		public void SetValue(int rowIndex, int columnIndex, object value)
 		{
-			set_Value(rowIndex, columnIndex, 1, 1, value);
+			SetRangeValue(rowIndex, columnIndex, 1, 1, value);
 		}
 
 		/// <summary>
@@ -278,7 +278,7 @@ namespace NorroRio.ExcelInterop.v12
 		/// <param name="values">Values to be set.</param>
 		public void SetValue(int rowIndex, int columnIndex, object[,] values)
 		{
-			set_Value(rowIndex, columnIndex, values.GetLength(0), values.GetLength(1), values);
+			SetRangeValue(rowIndex, columnIndex, values.GetLength(0), values.GetLength(1), values);
 		}
 		
 		public void SetValue(int rowIndex, string columnName, object value)
@@ -294,7 +294,7 @@ namespace NorroRio.ExcelInterop.v12
 			}
 		}
 
-		object get_Value(int rowIndex, int columnIndex, int rowCount, int columnCount)
+		object GetRangeValue(int rowIndex, int columnIndex, int rowCount, int columnCount)
 		{
 			var xlRange = GetCell(rowIndex, columnIndex, rowCount, columnCount);
 			try
@@ -309,12 +309,12 @@ namespace NorroRio.ExcelInterop.v12
 
 		public object GetValue(int rowIndex, int columnIndex)
 		{
-			return get_Value(rowIndex, columnIndex, 1, 1);
+			return GetRangeValue(rowIndex, columnIndex, 1, 1);
 		}
 
 		public object[,] GetValue(int rowIndex, int columnIndex, int rowCount, int columnCount)
 		{
-			var xlRet = get_Value(rowIndex, columnIndex, rowCount, columnCount);
+			var xlRet = GetRangeValue(rowIndex, columnIndex, rowCount, columnCount);
 			if (xlRet is Array)
 				return (object[,])xlRet;
 			return new object[,] { { xlRet } };
@@ -335,7 +335,7 @@ namespace NorroRio.ExcelInterop.v12
 
 
 		#region Format
-		void set_NumberFormatLocal(Range xlRange, string format)
+		void SetNumberFormatLocal(Range xlRange, string format)
 		{
 			xlRange.NumberFormatLocal = format;
 		}
@@ -345,7 +345,7 @@ namespace NorroRio.ExcelInterop.v12
 			var xlRange = GetCell(rowIndex, columnIndex);
 			try
 			{
-				set_NumberFormatLocal(xlRange, format);
+				SetNumberFormatLocal(xlRange, format);
 			}
 			finally
 			{
@@ -358,7 +358,7 @@ namespace NorroRio.ExcelInterop.v12
 			var xlRange = GetCell(rowIndex, columnName);
 			try
 			{
-				set_NumberFormatLocal(xlRange, format);
+				SetNumberFormatLocal(xlRange, format);
 			}
 			finally
 			{
@@ -371,7 +371,7 @@ namespace NorroRio.ExcelInterop.v12
 			var xlRange = GetCell(rowIndex, columnIndex, rowCount, columnCount);
 			try
 			{
-				set_NumberFormatLocal(xlRange, format);
+				SetNumberFormatLocal(xlRange, format);
 			}
 			finally
 			{
@@ -384,7 +384,7 @@ namespace NorroRio.ExcelInterop.v12
 			var xlRange = GetCell(rowIndex, columnName, rowCount, columnCount);
 			try
 			{
-				set_NumberFormatLocal(xlRange, format);
+				SetNumberFormatLocal(xlRange, format);
 			}
 			finally
 			{
