@@ -26,11 +26,11 @@ namespace NorroRio.ExcelInterop.v12
         {
             get
             {
-                return (XlAxisGroupWrap)_xlSeries.AxisGroup;
+                return _xlSeries.AxisGroup;
             }
             set
             {
-                _xlSeries.AxisGroup = (Excel.XlAxisGroup)value;
+                _xlSeries.AxisGroup = value;
             }
         }
 
@@ -38,11 +38,11 @@ namespace NorroRio.ExcelInterop.v12
         {
             get
             {
-                return (MsoLineStyleWrap)_xlLineFormat.Style;
+                return _xlLineFormat.Style;
             }
             set
             {
-                _xlLineFormat.Style = (Core.MsoLineStyle)value;
+                _xlLineFormat.Style = value;
             }
         }
 
@@ -50,11 +50,11 @@ namespace NorroRio.ExcelInterop.v12
         {
             get
             {
-                return (MsoLineDashStyleWrap)_xlLineFormat.DashStyle;
+                return _xlLineFormat.DashStyle;
             }
             set
             {
-                _xlLineFormat.DashStyle = (Core.MsoLineDashStyle)value;
+                _xlLineFormat.DashStyle = value;
             }
         }
 
@@ -158,11 +158,11 @@ namespace NorroRio.ExcelInterop.v12
         {
             get
             {
-                return (XlMarkerStyleWrap)_xlSeries.MarkerStyle;
+                return _xlSeries.MarkerStyle;
             }
             set
             {
-                _xlSeries.MarkerStyle = (Excel.XlMarkerStyle)value;
+                _xlSeries.MarkerStyle = value;
             }
         }
 
@@ -182,11 +182,11 @@ namespace NorroRio.ExcelInterop.v12
         {
             get
             {
-                return (XlColorIndexWrap)_xlSeries.MarkerBackgroundColorIndex;
+                return _xlSeries.MarkerBackgroundColorIndex;
             }
             set
             {
-                _xlSeries.MarkerBackgroundColorIndex = (Excel.XlColorIndex)value;
+                _xlSeries.MarkerBackgroundColorIndex = value;
             }
         }
 
@@ -206,11 +206,11 @@ namespace NorroRio.ExcelInterop.v12
         {
             get
             {
-                return (XlColorIndexWrap)_xlSeries.MarkerForegroundColorIndex;
+                return _xlSeries.MarkerForegroundColorIndex;
             }
             set
             {
-                _xlSeries.MarkerForegroundColorIndex = (Excel.XlColorIndex)value;
+                _xlSeries.MarkerForegroundColorIndex = value;
             }
         }
 
