@@ -99,8 +99,7 @@ namespace NorroRio.ExcelInterop.v12
         {
             var xlSeriesCollection = (Excel.SeriesCollection)_xlChart.SeriesCollection(System.Reflection.Missing.Value);
             var xlSeries = xlSeriesCollection.NewSeries();
-            var series = new ExcelSeries(xlSeries);
-            return series;
+            return new ExcelSeries(xlSeries);
         }
 
         IExcelSeries IExcelChart.AddSeries()
@@ -111,8 +110,7 @@ namespace NorroRio.ExcelInterop.v12
         public ExcelSeries GetSeries(int index)
         {
             dynamic xlSeries = _xlChart.SeriesCollection(index);
-            var series = new ExcelSeries(xlSeries);
-            return series;
+            return new ExcelSeries(xlSeries);
         }
 
         IExcelSeries IExcelChart.GetSeries(int index)

@@ -15,8 +15,7 @@ namespace NorroRio.ExcelInterop.v12
                 var xlInterior = _xlChartArea.Interior;
                 try
                 {
-                    var olePrColor = (int) xlInterior.Color;
-                    return ColorTranslator.FromOle(olePrColor);
+                    return ColorTranslator.FromOle((int) xlInterior.Color);
                 }
                 finally
                 {

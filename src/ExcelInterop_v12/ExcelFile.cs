@@ -215,14 +215,12 @@ namespace NorroRio.ExcelInterop.v12
 
         public void Save(string fileName)
         {
-            var xlFileFormat = Missing.Value;
-            _xlWorkbook.SaveAs(fileName, xlFileFormat, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Excel.XlSaveAsAccessMode.xlNoChange, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value);
+            _xlWorkbook.SaveAs(fileName, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Excel.XlSaveAsAccessMode.xlNoChange, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value);
         }
 
         public void Save(string fileName, XlFileFormatWrapper format)
         {
-            object xlFileFormat = format;
-            _xlWorkbook.SaveAs(fileName, xlFileFormat, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Excel.XlSaveAsAccessMode.xlNoChange, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value);
+            _xlWorkbook.SaveAs(fileName, format, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Excel.XlSaveAsAccessMode.xlNoChange, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value);
         }
 
         public void Print(bool showPreview)
@@ -266,30 +264,20 @@ namespace NorroRio.ExcelInterop.v12
 
         internal object GetUsePrintToFile(bool showPreview)
         {
-            object result;
             if (showPreview)
             {
-                result = System.Type.Missing;
+                return System.Type.Missing;
             }
-            else
-            {
-                result = this.PrintToFile;
-            }
-            return result;
+            return this.PrintToFile;
         }
 
         internal object GetUsePrToFileName()
         {
-            object result;
             if (string.IsNullOrEmpty(this.PrToFileName))
             {
-                result = System.Type.Missing;
+                return System.Type.Missing;
             }
-            else
-            {
-                result = this.PrToFileName;
-            }
-            return result;
+            return this.PrToFileName;
         }
 
         public void Dispose()

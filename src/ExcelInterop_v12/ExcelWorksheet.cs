@@ -569,8 +569,7 @@ namespace NorroRio.ExcelInterop.v12
 		/// <returns>The new copied worksheet.</returns>
 		public ExcelWorksheet Copy(string name)
 		{
-			var xlWorksheet = _xlWorksheet;
-			xlWorksheet.Copy(Type.Missing, _xlWorksheet);
+			_xlWorksheet.Copy(Type.Missing, _xlWorksheet);
 
 			var copy = _parent.GetWorkSheet(Index + 1);
 			copy.Name = name;
