@@ -138,9 +138,9 @@ namespace NorroRio.ExcelInterop.v12
 
         void IExcelChart.SetSourceData(IExcelWorksheet sheet, int row, int column, int rowCount, int columnCount)
         {
-            var _sheet = sheet as ExcelWorksheet;
-            if (_sheet != null)
-                SetSourceData(_sheet, row, column, rowCount, columnCount);
+            var excelWorksheet = sheet as ExcelWorksheet;
+            if (excelWorksheet != null)
+                SetSourceData(excelWorksheet, row, column, rowCount, columnCount);
         }
 
         public void SetSourceData(ExcelWorksheet sheet, int row, string columnName, int rowCount, int columnCount)
@@ -158,9 +158,9 @@ namespace NorroRio.ExcelInterop.v12
 
         void IExcelChart.SetSourceData(IExcelWorksheet sheet, int row, string columnName, int rowCount, int columnCount)
         {
-            var _sheet = sheet as ExcelWorksheet;
-            if (_sheet != null)
-                SetSourceData(_sheet, row, columnName, rowCount, columnCount);
+            var excelWorksheet = sheet as ExcelWorksheet;
+            if (excelWorksheet != null)
+                SetSourceData(excelWorksheet, row, columnName, rowCount, columnCount);
         }
 
         public void SetElement(MsoChartElementTypeWrap type)

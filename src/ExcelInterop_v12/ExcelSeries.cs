@@ -300,9 +300,9 @@ namespace NorroRio.ExcelInterop.v12
             }
         }
 
-        void IExcelSeries.SetValues(IExcelWorksheet sheet, CellRange xValues)
+        void IExcelSeries.SetValues(IExcelWorksheet sheet, CellRange values)
         {
-            SetValues((ExcelWorksheet)sheet, xValues);
+            SetValues((ExcelWorksheet)sheet, values);
         }
         
         public object Execute(Func<object, object> func)

@@ -397,10 +397,10 @@ namespace NorroRio.ExcelInterop.v12
 		#region ExcelChart
 		public ExcelChart AddChart(double top, double left, double width, double height)
 		{
-			var shapes = (ChartObjects)_xlWorksheet.ChartObjects(Type.Missing);
+			var xlChartObjects = (ChartObjects)_xlWorksheet.ChartObjects(Type.Missing);
 			try
 			{
-				var xlChartObject = shapes.Add(left, top, width, height);
+				var xlChartObject = xlChartObjects.Add(left, top, width, height);
 				try
 				{
 					var xlChart = xlChartObject.Chart;
@@ -413,7 +413,7 @@ namespace NorroRio.ExcelInterop.v12
 			}
 			finally
 			{
-				Marshal.ReleaseComObject(shapes);
+				Marshal.ReleaseComObject(xlChartObjects);
 			}
 		}
 
@@ -427,10 +427,10 @@ namespace NorroRio.ExcelInterop.v12
 
 		public void AddPictureOfPoint(string fileName, float left, float top, float width, float height)
 		{
-			var pictures = _xlWorksheet.Shapes;
+			var xlShapes = _xlWorksheet.Shapes;
 			try
 			{
-				pictures.AddPicture(fileName,
+				xlShapes.AddPicture(fileName,
 							Microsoft.Office.Core.MsoTriState.msoFalse,
 							Microsoft.Office.Core.MsoTriState.msoTrue,
 							left,
@@ -440,7 +440,7 @@ namespace NorroRio.ExcelInterop.v12
 			}
 			finally
 			{
-				Marshal.ReleaseComObject(pictures);
+				Marshal.ReleaseComObject(xlShapes);
 			}
 		}
 
